@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Tracks a selected enemy plus the most recent enemy to enter the trigger, which is used as the

@@ -5,7 +5,7 @@ public class FXExplosionPlayer : MonoBehaviour
     [Tooltip("Explosion audio files reference - small explosions")]
     public AudioClip[] smallExplosions;
 
-    [Tooltip("Explosion audio files reference - small explosions")]
+    [Tooltip("Explosion audio files reference - huge explosions")]
     public AudioClip[] hugeExplosions;
 
     AudioSource audioSource;
@@ -39,7 +39,7 @@ public class FXExplosionPlayer : MonoBehaviour
         if (nHugeExplosions < maxAmountOfHugeExplosions)
         {
             nHugeExplosions += 1;
-            this.audioSource.PlayOneShot(smallExplosions[UnityEngine.Random.Range(0, smallExplosions.Length)]);
+            this.audioSource.PlayOneShot(hugeExplosions[UnityEngine.Random.Range(0, hugeExplosions.Length)]);
             Invoke("finishHugeExplosion", 0.5f);
         }
     }

@@ -33,7 +33,7 @@ public class GameManager: MonoBehaviour{
 	private float combatTime;
 
 	public float adsTime=5.0f;
-	private AdsManager adsManager;
+	private UAManager adsManager;
 
 	// Use this for initialization
 	void Start () {
@@ -50,7 +50,7 @@ public class GameManager: MonoBehaviour{
 		if (!levelEnemyCreator) {
 			Debug.LogWarning ("GAMEMANAGER - No EnemyCreator found");
 		}
-		adsManager = GetComponent<AdsManager> ();
+		adsManager = GetComponent<UAManager> ();
 		if(adsManager==null){
 			Debug.LogWarning("GameManager: No reference to ADS MANAGER is found");
 		}
@@ -77,7 +77,7 @@ public class GameManager: MonoBehaviour{
 		// The status check keeps the game over text from being set again every frame.
 		if ((gameStatus == LEVEL_STATUS.GAME_OVER) && (userTextManager.getStatus () != TextManager.STATUS_GAME_OVER)) {
 			Debug.Log("GAME OVER INFORM");
-			userTextManager.setTextAppear ("GAME OVER", TextManager.STATUS_GAME_OVER);
+			userTextManager.setTextAppear ("GAME OVER", TextManager.STATUS_GAME_OVER, 0.5f);
 		}
 	}
 
