@@ -81,6 +81,8 @@ namespace UnityEngine
         public static Quaternion LookRotation(Vector3 forward)
         {
             Vector3 z = forward.normalized;
+            if (z.magnitude == 0f)
+                return identity;
             Vector3 x = Vector3.Cross(Vector3.up, z).normalized;
             if (x.magnitude < 0.5f)
                 x = Vector3.Cross(new Vector3(0, 0, -z.y), z).normalized;
