@@ -38,7 +38,7 @@ public class CombatTests : World
         return s;
     }
 
-    static int Lasers => Object.FindObjectsOfType<LaserBeam>().Length;
+    static int Lasers => Count<LaserBeam>();
 
     static EnemyShipManager Enemy(int lives, Vector3 at)
     {
@@ -77,7 +77,7 @@ public class CombatTests : World
         return c;
     }
 
-    static string Shooting(CannonController[] c) => string.Concat(c.Select(x => x.GetComponent<Animator>().GetBool("Shooting") ? 1 : 0));
+    static string Shooting(CannonController[] c) => Bits(c.Select(x => x.GetComponent<Animator>().GetBool("Shooting")));
 
     [Fact]
     public void TurretFiresInTurnAndLockOnKillsWithTimeBonus()
