@@ -20,7 +20,7 @@ public class EffectsTests : World
 
     static string[] Played(Component c) => c.GetComponent<AudioSource>().played.Select(a => a.name).ToArray();
 
-    static int Explosions => Object.FindObjectsOfType<MissileExplosionAudio>().Length;
+    static int Explosions => Count<MissileExplosionAudio>();
 
     static GameObject Explosion()
     {
@@ -156,7 +156,7 @@ public class EffectsTests : World
         Assert.Equal("b", mm.musicSource2.clip.name);
     }
 
-    static (int, int) Count(Component fx) => (Played(fx).Count(n => n == "small"), Played(fx).Count(n => n == "huge"));
+    static (int, int) SmallAndHuge(Component fx) => (Played(fx).Count(n => n == "small"), Played(fx).Count(n => n == "huge"));
 
     [Fact]
     public void ExplosionSoundsAreCappedPerHalfSecond()
@@ -169,10 +169,10 @@ public class EffectsTests : World
             fx.playSmallExplosion();
         for (int i = 0; i < 4; i++)
             fx.playHugeExplosions();
-        Assert.Equal((10, 3), Count(fx));
+        Assert.Equal((10, 3), SmallAndHuge(fx));
         Host.Run(0.5f);
         fx.playSmallExplosion();
         fx.playHugeExplosions();
-        Assert.Equal((11, 4), Count(fx));
+        Assert.Equal((11, 4), SmallAndHuge(fx));
     }
 }
