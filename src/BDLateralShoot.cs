@@ -37,8 +37,9 @@ public class BDLateralShoot : MonoBehaviour
         {
             activeShoot = true;
            
-            // The guard prevents a second Invoke chain. The first shot comes 0.1 s after
-            // activation.
+            // The guard and the cancel of a shot still pending prevent a second Invoke chain.
+            // The first shot comes 0.1 s after activation.
+            CancelInvoke("shoot");
             Invoke("shoot", 0.1f);
         }
     }
@@ -68,7 +69,7 @@ public class BDLateralShoot : MonoBehaviour
         if (activeShoot)
         {
             // A new tShoot applies from the next scheduled shot. A shot already pending still
-            // fires after deactivateShoot.
+            // fires after deactivateShoot, unless the shooter is activated again first.
             Invoke("shoot", tShoot);
         }
     }

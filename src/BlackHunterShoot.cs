@@ -17,10 +17,12 @@ public class BlackHunterShoot : MonoBehaviour {
 	
     public void startShoot()
     {
-        // The guard stops a second Invoke chain from doubling the fire rate.
+        // The guard, and the cancel of a call still pending, stop a second Invoke chain from
+        // doubling the fire rate.
         if (!shooting)
         {
             shooting = true;
+            CancelInvoke("openFire");
             Invoke("openFire", 0.25f);
         }
     }

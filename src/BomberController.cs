@@ -11,11 +11,12 @@ public class BomberController : MonoBehaviour {
 
     public void activateShoot()
     {
-        // The guard stops a second chain. The first shot is immediate, then one every 0.3 s until
-        // deactivated.
+        // The guard, and the cancel of a shot still pending, stop a second chain. The first shot is
+        // immediate, then one every 0.3 s until deactivated.
         if (!shooting)
         {
             shooting = true;
+            CancelInvoke("shoot");
             shoot();
         }
     }

@@ -11,8 +11,8 @@ public class FXLaserExpAudio : MonoBehaviour
     void Awake()
     {
         this.GetComponent<AudioSource>().PlayOneShot(audioLaserExplosion[UnityEngine.Random.Range(0, audioLaserExplosion.Length)]);
-        // Deactivates rather than destroys the object, 1.5 seconds after it wakes.
-        Invoke("sleepGameObject", 1.5f);
+        // Deactivates rather than destroys the object, maxExpTime seconds after it wakes.
+        Invoke("sleepGameObject", maxExpTime);
     }
 
     void sleepGameObject()

@@ -37,9 +37,9 @@ public class GameManager: MonoBehaviour{
 
 	// Use this for initialization
 	void Start () {
-		// If more than one manager exists, this component is destroyed, but the rest of Start
-		// still runs this frame.
-		if (FindObjectsOfType<GameManager> ().Length > 1) {
+		// If more than one manager exists, all but the first found are destroyed, but the rest of
+		// Start still runs this frame.
+		if (FindObjectOfType<GameManager> () != this) {
 			Destroy(this);
 		}
 		userTextManager = FindObjectOfType<TextManager> ();

@@ -6,6 +6,10 @@ public class IMMManager : MonoBehaviour
 {
     private bool _isSDKReady = false;
     private static Action<string> ac;
+    // The handlers on the SDK's static events, removed when this manager is destroyed.
+    private Action initSuccess, adReady;
+    private Action<string> initFailure;
+    private Action<AdViewResult> adComplete;
 
 
 
@@ -14,21 +18,29 @@ public class IMMManager : MonoBehaviour
         PrepareSDK();
     }
 
+    private void OnDestroy()
+    {
+        ImmersvSDK.OnInitSuccess -= initSuccess;
+        ImmersvSDK.OnInitFailure -= initFailure;
+        ImmersvSDK.Ads.OnAdReady -= adReady;
+        ImmersvSDK.Ads.OnAdComplete -= adComplete;
+    }
+
     private void PrepareSDK()
     {
-        ImmersvSDK.OnInitSuccess += () =>
+        ImmersvSDK.OnInitSuccess += initSuccess = () =>
         {
             if (ImmersvSDK.Ads.IsAdReady == true)
             {
             }
             // These handlers are added only after init succeeds, so no ad loads before then.
-            ImmersvSDK.Ads.OnAdReady += () =>
+            ImmersvSDK.Ads.OnAdReady += adReady = () =>
             {
                 _isSDKReady = true;
             };
             ImmersvSDK.Ads.LoadAd(PLACEMENT_ID);
 
-            ImmersvSDK.Ads.OnAdComplete += (adViewResult) =>
+            ImmersvSDK.Ads.OnAdComplete += adComplete = (adViewResult) =>
             {
                 _isSDKReady = false;
                 // Each finished ad triggers loading the next one, and _isSDKReady stays false
@@ -43,7 +55,7 @@ public class IMMManager : MonoBehaviour
                 return;
             };
         };
-        ImmersvSDK.OnInitFailure += (obj) =>
+        ImmersvSDK.OnInitFailure += initFailure = (obj) =>
         {
         };
 

@@ -8,10 +8,10 @@ public class LevelLoader : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// If more than one loader exists, this component is destroyed, but Start still finishes
-		// and instantiates the level.
-		if (FindObjectsOfType<LevelLoader> ().Length > 1) {
+		// If more than one loader exists, all but the first found are destroyed and place no level.
+		if (FindObjectOfType<LevelLoader> () != this) {
 			Destroy(this);
+			return;
 		}
 		// Selected levels start at 1, so level n uses prefab and skybox index n-1; both arrays
 		// must cover every level.

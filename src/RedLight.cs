@@ -26,9 +26,7 @@ public class RedLight : MonoBehaviour {
 	void Update () {
 		if (changeKind) {
 			if(redLight.intensity<maxIntensity){
-				// The step uses maxIntensity in both directions, so with defaults 1 to 8 the rise
-				// takes about 0.875 s rather than transitionTime.
-				redLight.intensity = redLight.intensity + Time.deltaTime * (1.0f/transitionTime) * maxIntensity;
+				redLight.intensity = redLight.intensity + Time.deltaTime * (1.0f/transitionTime) * (maxIntensity - minIntensity);
 			}
 			else{
 				// The direction flips only on the frame after a bound is reached, so intensity can
@@ -37,7 +35,7 @@ public class RedLight : MonoBehaviour {
 			}
 		} else {
 			if(redLight.intensity>minIntensity){
-				redLight.intensity = redLight.intensity - Time.deltaTime * (1.0f/transitionTime) * maxIntensity;
+				redLight.intensity = redLight.intensity - Time.deltaTime * (1.0f/transitionTime) * (maxIntensity - minIntensity);
 			}
 			else{
 				changeKind=true;

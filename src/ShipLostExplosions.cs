@@ -33,7 +33,7 @@ public class ShipLostExplosions : MonoBehaviour
     {
         // Runs once per game over: activateExplosions sets explosionsActive, so later frames skip
         // this branch.
-        if(gManager.getStatus() == GameManager.LEVEL_STATUS.GAME_OVER && !explosionsActive)
+        if(gManager != null && gManager.getStatus() == GameManager.LEVEL_STATUS.GAME_OVER && !explosionsActive)
         {
             activateExplosions();
         }
@@ -46,7 +46,7 @@ public class ShipLostExplosions : MonoBehaviour
         if (explosionsActive)
         {
             // Reschedules itself every 1 to 3 seconds. A call already pending still spawns one
-            // more explosion after finishExplossions.
+            // more explosion after finishExplossions, unless activateExplosions comes first.
             Invoke("shipExplosion", Random.Range(1f, 3f));
         }
     }
@@ -63,6 +63,7 @@ public class ShipLostExplosions : MonoBehaviour
     public void activateExplosions()
     {
         explosionsActive = true;
+        CancelInvoke("shipExplosion");
         shipExplosion();
     }
 

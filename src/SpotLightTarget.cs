@@ -5,7 +5,7 @@ public class SpotLightTarget : MonoBehaviour
 
     public void setActualOrientation(float xAngle, float yAngle)
     {
-        this.transform.Rotate(new Vector3(360 - transform.rotation.eulerAngles.x, 360 - transform.rotation.eulerAngles.y, 0));
+        this.transform.rotation = Quaternion.Euler(xAngle, yAngle, 0);
     }
 
     /// <summary>

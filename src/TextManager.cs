@@ -32,6 +32,7 @@ public class TextManager : MonoBehaviour {
 		newColor.a = 0;
 		textMesh.color = newColor;
 		opacity = 0;
+		CancelInvoke("textDissapear");
 		// Fades in by 0.01 every 0.02 s: 100 steps, taking at least 2 s after timeToText.
 		Invoke("textAppear", timeToText);
 	}
@@ -51,7 +52,9 @@ public class TextManager : MonoBehaviour {
 	}
 	
 	public void textDissapear(){
-		// Fades from the opacity left by setTextAppear; setInmediateText never changes it.
+		// Fades from the opacity left by setTextAppear, stopping its fade-in; setInmediateText
+		// never changes it.
+		CancelInvoke("textAppear");
 		if (opacity>0){
 			opacity = opacity - 0.01F;
 			Color newColor = textMesh.color;

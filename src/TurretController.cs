@@ -14,10 +14,12 @@ public class TurretController : MonoBehaviour
 
     public void turretOpenFire()
     {
-        // The guard keeps a second call from starting a parallel Invoke chain.
+        // The guard, and the cancel of a shot still pending, keep a second call from starting a
+        // parallel Invoke chain.
         if (!shooting)
         {
             shooting = true;
+            CancelInvoke("shoot");
             shoot();
         }
     }
@@ -34,7 +36,8 @@ public class TurretController : MonoBehaviour
 
         if (shooting)
         {
-            // A shot already scheduled still fires once after turretStopShooting.
+            // A shot already scheduled still fires once after turretStopShooting, unless fire
+            // opens again first.
             Invoke("shoot", shootTime);
         }
     }

@@ -195,6 +195,9 @@ namespace UnityEngine
         internal static void Schedule(MonoBehaviour owner, string method, float delay, float repeat) =>
             invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + delay, repeat = repeat, order = invocationCount++ });
 
+        internal static void Cancel(MonoBehaviour owner, string method) =>
+            invocations.RemoveAll(i => ReferenceEquals(i.owner, owner) && i.method == method);
+
         static void RunInvocations()
         {
             while (true)
@@ -321,7 +324,11 @@ namespace UnityEngine
                     DestroyNow(child.gameObject);
                 g.destroyed = true;
                 foreach (Component c in g.components)
+                {
+                    if (c is MonoBehaviour { awoken: true } b)
+                        Call(b, "OnDestroy");
                     c.destroyed = true;
+                }
                 objects.Remove(g);
                 g.transform.parentTransform?.children.Remove(g.transform);
             }

@@ -146,6 +146,8 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.Schedule(this, methodName, time, repeatRate);
 
+        public void CancelInvoke(string methodName) => Host.Cancel(this, methodName);
+
         /// <summary>Runs to its first yield at once; `yield return null` waits a frame, an AsyncOperation until it is done.</summary>
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 

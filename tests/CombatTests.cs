@@ -236,6 +236,9 @@ public class CombatTests : World
         Host.Run(1);
         Assert.Equal(fired, Lasers);
         Assert.Equal(45, spot.transform.rotation.eulerAngles.y, 0.01);
+        at.spotLightTarget.setActualOrientation(30, 60);
+        Assert.Equal(30, spot.transform.rotation.eulerAngles.x, 0.01);
+        Assert.Equal(60, spot.transform.rotation.eulerAngles.y, 0.01);
     }
 
     [Fact]

@@ -74,11 +74,13 @@ public class EffectsTests : World
         lost.activateExplosions();
         Assert.Equal(7, Object.FindObjectOfType<MissileExplosionAudio>().transform.position.y);
         lost.finishExplossions();
+        lost.activateExplosions();
+        lost.finishExplossions();
         Host.Run(7);
-        Assert.Equal(2, Explosions);
+        Assert.Equal(3, Explosions);
         gm.setStatus(GameManager.LEVEL_STATUS.GAME_OVER);
         Host.Step();
-        Assert.Equal(3, Explosions);
+        Assert.Equal(4, Explosions);
         DestroyShipAnimation ship = Make<DestroyShipAnimation>();
         ship.shipObject = new GameObject();
         DestroyTurretAnimation turret = Make<DestroyTurretAnimation>();
@@ -87,7 +89,7 @@ public class EffectsTests : World
         Host.Step();
         Assert.True(ship.shipObject == null);
         Assert.False(turret.gameObject.activeSelf);
-        Assert.Equal(5, Explosions);
+        Assert.Equal(6, Explosions);
     }
 
     [Fact]
@@ -120,7 +122,7 @@ public class EffectsTests : World
         Assert.Equal(new[] { "b" }, Played(mm.musicSource2));
         lc.musicOut();
         Assert.Equal("Silence", AudioMixerSnapshot.current.name);
-        Host.Run(0.8f);
+        Host.Run(1);
         Assert.True(red.intensity > 7);
         Host.Run(0.8f);
         Assert.True(red.intensity < 3);

@@ -92,9 +92,16 @@ public class EventTests : World
         l3.bomberFire(0);
         l3.turretShootON(0);
         l3.activateBlackHunterShoot(0);
+        // Stopped and started again before their next shots: still one fire loop each.
+        l3.mdFrontFireStop(0);
+        l3.turretShootOFF(0);
+        l3.deactivateBlackHunterShoot(0);
+        l3.mdFrontFire(0);
+        l3.turretShootON(0);
+        l3.activateBlackHunterShoot(0);
         Host.Run(0.8f);
-        Assert.Equal(11, Count<LaserBeam>());
-        Assert.Equal(3, l3.mediumDestroyer[0].bomberAudioSource.played.Count);
+        Assert.Equal(13, Count<LaserBeam>());
+        Assert.Equal(4, l3.mediumDestroyer[0].bomberAudioSource.played.Count);
         l3.allyShipExplossion(0);
         l3.destroyTurret(0);
         Host.Step();
@@ -128,6 +135,10 @@ public class EventTests : World
         l3.bigDestroyerSideActivation(1);
         Host.Run(1);
         Assert.Equal((4, 3), (right.played.Count, left.played.Count));
+        l3.bigDestroyerSideDeactivation(1);
+        l3.bigDestroyerSideActivation(1);
+        Host.Run(1);
+        Assert.Equal(6, left.played.Count);
     }
 
     [Fact]

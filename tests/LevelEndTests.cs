@@ -36,6 +36,7 @@ public class LevelEndTests : World
         Assert.Equal(2, DataManager.getUnlockedLevel());
         Assert.Equal(1, DataManager.getEnemiesDestroyed());
         Host.Run(3.8f);
+        Assert.True(lc.levelText.GetComponent<TextMesh>().color.a < 0.01f);
         Assert.Equal("Song1", AudioMixerSnapshot.current.name);
         Host.Run(0.2f);
         Assert.Equal("Silence", AudioMixerSnapshot.current.name);
@@ -65,5 +66,10 @@ public class LevelEndTests : World
         ads.startAdsVR();
         Host.Step();
         AssertLeftToMainMenu();
+        // The manager is gone with its scene, and so are its handlers.
+        DataManager.setTransitionTo(SceneInformation.SCENE_INGAME_LEVEL);
+        Make<GenericLevelController>();
+        Immersv.ImmersvSDK.Ads.StartAd();
+        Assert.Equal(SceneInformation.SCENE_INGAME_LEVEL, DataManager.getTranstiontTo());
     }
 }

@@ -68,9 +68,10 @@ public class LevelTests : World
         turret.initialScene = true;
         PlayerBuilder builder = Make<PlayerBuilder>();
         builder.GyroPlayer = gyro;
+        Object.Instantiate(loader.gameObject);
         Host.Step();
         Assert.Same(loader.levelSkyBoxes[1], RenderSettings.skybox);
-        GenericLevelController level = Object.FindObjectOfType<GenericLevelController>();
+        GenericLevelController level = Assert.Single(Object.FindObjectsOfType<GenericLevelController>());
         Assert.Equal("Level2(Clone)", level.name);
         TurretManager t = level.tManager;
         Assert.Same(builder.transform, t.transform.parent);
@@ -143,7 +144,9 @@ public class LevelTests : World
     {
         GameManager gm = Make<GameManager>();
         gm.actualLevel = 1;
+        Make<GameManager>();
         Host.Run(3.5f);
+        Assert.Equal(1, Count<GameManager>());
         (int, int, int) Stats() => (DataManager.getSelectedLevel(), DataManager.getPlayingTime(), DataManager.getEnemiesDestroyed());
         gm.hunterHitNotification(true);
         gm.setStatus(GAME_OVER);
