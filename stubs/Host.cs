@@ -324,19 +324,23 @@ namespace UnityEngine
                     DestroyNow(child.gameObject);
                 g.destroyed = true;
                 foreach (Component c in g.components)
-                {
-                    if (c is MonoBehaviour { awoken: true } b)
-                        Call(b, "OnDestroy");
-                    c.destroyed = true;
-                }
+                    MarkDestroyed(c);
                 objects.Remove(g);
                 g.transform.parentTransform?.children.Remove(g.transform);
             }
             else if (o is Component c && !(c is Transform))
             {
-                c.destroyed = true;
+                MarkDestroyed(c);
                 c.owner.components.Remove(c);
             }
+        }
+
+        // A behaviour that has woken gets OnDestroy as it goes, as in Unity.
+        static void MarkDestroyed(Component c)
+        {
+            if (c is MonoBehaviour { awoken: true } b)
+                Call(b, "OnDestroy");
+            c.destroyed = true;
         }
     }
 }
