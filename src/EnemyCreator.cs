@@ -33,7 +33,7 @@ public class EnemyCreator : MonoBehaviour {
 		// Picking an inactive ship skips this spawn instead of retrying.
 		if (allyShipActive [nShip]) {
 			// Seleccionar el enemigo a instanciar
-			GameObject tempObject = Instantiate (enemyAttackers [Random.Range (0, enemyAttackers.Length)] as GameObject, allyShipsAttacked [nShip].transform.position, Quaternion.identity) as GameObject;
+			GameObject tempObject = Instantiate (enemyAttackers [Random.Range (0, enemyAttackers.Length)], allyShipsAttacked [nShip].transform.position, Quaternion.identity);
 			if (oppositeDirectionAllowed) {
 				// underAttack is rolled only when allowed; otherwise it stays at its default of 0
 				// and attacks always come from above.
@@ -53,7 +53,7 @@ public class EnemyCreator : MonoBehaviour {
 	public void manualAttack(Vector3 attackPosition, Vector3 attackRotation, int enemyAttackerIndex){
 		// Out-of-range indices only log a warning; no enemy is created.
 		if (enemyAttackerIndex < enemyAttackers.Length && enemyAttackerIndex >=0) {
-			GameObject tempObject = Instantiate (enemyAttackers [enemyAttackerIndex] as GameObject, attackPosition, Quaternion.identity) as GameObject;
+			GameObject tempObject = Instantiate (enemyAttackers [enemyAttackerIndex], attackPosition, Quaternion.identity);
 			tempObject.transform.Rotate (attackRotation);
 		} else {
 			Debug.LogWarning("WARNING: Index out of bounds - manual attack disabled");

@@ -31,16 +31,16 @@ public class PlayerBuilder : MonoBehaviour {
 		GameObject tempObject;
 		if (vrMode) {
 			if (mainMenu) {
-				tempObject = Instantiate (VRMain, transform.position, Quaternion.identity) as GameObject;
+				tempObject = Instantiate (VRMain, transform.position, Quaternion.identity);
 			} else {
-				tempObject = Instantiate (VRPlayer, transform.position, Quaternion.identity) as GameObject;
+				tempObject = Instantiate (VRPlayer, transform.position, Quaternion.identity);
 			}
 				
 		} else {
 			if (mainMenu) {
-				tempObject = Instantiate (GyroMain, transform.position, Quaternion.identity) as GameObject;
+				tempObject = Instantiate (GyroMain, transform.position, Quaternion.identity);
 			} else {
-				tempObject = Instantiate (GyroPlayer, transform.position, Quaternion.identity) as GameObject;
+				tempObject = Instantiate (GyroPlayer, transform.position, Quaternion.identity);
 			}
 		}
 		if (mainMenu) {

@@ -9,7 +9,7 @@ public class SpawnPointController : MonoBehaviour {
 	///Instantiate a specific laser object at the last transform point of the turret. Add a force to the laser in the shooting-forward direction
 	/// </summary>
 	public void shoot(bool playerShoot, GameObject parentObject){
-		GameObject shootObject = Instantiate (laserBeam, transform.position, transform.rotation) as GameObject;
+		GameObject shootObject = Instantiate (laserBeam, transform.position, transform.rotation);
 		if (parentObject != null) {
 			shootObject.transform.parent = parentObject.transform;
 		}
