@@ -61,7 +61,7 @@ public class EffectsTests : World
     public void LostShipsAndDestroyAnimationsSpawnExplosions()
     {
         GameManager gm = Make<GameManager>();
-        Make<TextMesh>().gameObject.AddComponent<TextManager>();
+        Text(new GameObject());
         F3DPool pool = Make<F3DPool>();
         RocketController rockets = Make<RocketController>();
         rockets.explossionPrefabs = new[] { Explosion() };

@@ -11,7 +11,7 @@ public class LevelEndTests : World
         lc.gManager = Make<GameManager>();
         lc.gManager.gameObject.AddComponent<UAManager>();
         lc.gManager.actualLevel = 1;
-        lc.levelText = Make<TextMesh>().gameObject.AddComponent<TextManager>();
+        lc.levelText = Text(new GameObject());
         EffectsTests.Music(lc.gameObject);
         Host.Step();
         return lc;

@@ -85,11 +85,7 @@ public class LevelTests : World
     {
         GameManager gm = Make<GameManager>();
         SpecificTutorialController tutorial = Make<SpecificTutorialController>();
-        MusicManager music = tutorial.gameObject.AddComponent<MusicManager>();
-        AudioMixerSnapshot silence = music.silence = new AudioMixerSnapshot("silence");
-        music.musicSnapshoot1 = music.musicSnapshoot2 = new AudioMixerSnapshot("song");
-        music.levelMusic = new AudioClip[2];
-        music.musicSource1 = music.musicSource2 = Make<AudioSource>();
+        AudioMixerSnapshot silence = EffectsTests.Music(tutorial.gameObject).silence;
         tutorial.gManager = gm;
         tutorial.tManager = Make<TurretManager>();
         tutorial.tManager.mainCamera = tutorial.tManager.specialEventsCamera = Make<Camera>();
